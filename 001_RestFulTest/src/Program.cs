@@ -14,7 +14,7 @@ namespace RestFul_Test
         {
             string uri = "http://localhost:8300/ef";
             HttpClient client = GetClient(uri, MimeFormat.JSON);
-            HttpResponseMessage response = client.Get(uri); ;
+            HttpResponseMessage response = client.Get(uri);
             Console.WriteLine("=========GET==============");
             // Assumes the GET body is a list of authors in JSON; a non-success response or other
             // body makes ReadAs fail.
@@ -24,7 +24,7 @@ namespace RestFul_Test
             }
 
             Console.WriteLine("\r\n");
-            #region "Post
+            #region Post
             Console.WriteLine("=========POST==============");
             var author = new Author() { Name="Xml Barber" };
             var request = new HttpRequestMessage(HttpMethod.Post, new Uri(uri));
