@@ -18,9 +18,9 @@ namespace RestFul_Test
             Console.WriteLine("=========GET==============");
             // Assumes the GET body is a list of authors in JSON; a non-success response or other
             // body makes ReadAs fail.
-            foreach (var book in response.Content.ReadAs<List<Author>>())
+            foreach (var listedAuthor in response.Content.ReadAs<List<Author>>())
             {
-                Console.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "\r\n Author Name: {0}, Author Id: {1}", book.Name, book.Id));
+                Console.WriteLine(string.Format(System.Globalization.CultureInfo.InvariantCulture, "\r\n Author Name: {0}, Author Id: {1}", listedAuthor.Name, listedAuthor.Id));
             }
 
             Console.WriteLine("\r\n");
